@@ -1,4 +1,4 @@
-// The host's part: builds the scene the scripts expect, sets them going and plays three throws.
+// The host's part: builds the scene the scripts expect, sets them going and plays four throws.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -15,6 +15,9 @@ bottle.transform.forward = new Vector3(0, 0, -1);
 Scene.Throw(bottle, true);
 Report();
 Scene.Throw(bottle, false);
+Report();
+bottle.transform.forward = new Vector3(0, 0, 1);
+Scene.Throw(bottle, true);
 Report();
 
 public static class Scene

@@ -59,8 +59,8 @@ public class GameManager : MonoBehaviour
         currentLevelGroup.SetActive(false);
         Destroy(currentLevelGroup);
 
-        // No upper bound check: advancing past the last entry of levels throws on the index below.
-        ActiveLevel++;
+        // After the last entry of levels the game goes back to the first.
+        ActiveLevel = (ActiveLevel + 1) % levels.Count;
 
         // Создаём новый уровень и включаем его
         currentLevelGroup = Instantiate(levels[ActiveLevel]);

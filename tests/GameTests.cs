@@ -34,6 +34,16 @@ public class GameTests
         Assert.False(GameManager.pastLine);
     }
 
+    [Fact]
+    public void WinningTheLastLevelGoesBackToTheFirst()
+    {
+        var bottle = Scene.Build();
+        Scene.Throw(bottle, true);
+        Scene.Throw(bottle, true);
+        Assert.Equal("Level1(Clone)", bottle.gm.currentLevelGroup.name);
+        Assert.Equal("1", bottle.gm.levelText.text);
+    }
+
     [Theory]
     [InlineData(true)]
     [InlineData(false)]
